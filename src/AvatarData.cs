@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the woof sound clip for an avatar.
+/// </summary>
+public class AvatarData : MonoBehaviour {
+	public AudioClip woofSnd;
+	public AvatarData(){}
+	// Use this for initialization
+	void Start () {
+	
+	}
+		
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; every Unity message it defines is empty.
+/// </summary>
+public class DeviceSetip : MonoBehaviour {
+	public DeviceSetip(){}
+	// Use this for initialization
+	void Start () {
+	}
+		
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

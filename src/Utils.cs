@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class Utils : MonoBehaviour {
+
+    public Utils() {
+        
+    }
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Deactivates every object; a null entry throws.
+    /// </summary>
+    public static void hideGameObjects(GameObject[] stack)
+    {
+        for (int i = 0; i < stack.Length; ++i)
+        {
+            stack[i].SetActive(false);
+        }
+    }
+
+    public static void showGameObjects(GameObject[] stack)
+    {
+        for (int i = 0; i < stack.Length; ++i)
+        {
+            stack[i].SetActive(true);
+        }
+    }
+}

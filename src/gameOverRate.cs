@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum Good {BOY,GIRL};
+
+/// <summary>
+/// Pairs a rating line with a float value.
+/// </summary>
+struct GameOverRate
+{
+public string body;
+public float value;
+}
