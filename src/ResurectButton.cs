@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum ResurectType
-{
-	COINS,
-	ADVIDEO
-}
-
 public class ResurectButton : MonoBehaviour 
 {
 		public GameObject cost;

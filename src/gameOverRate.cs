@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum Good {BOY,GIRL};
-
 /// <summary>
 /// Pairs a rating line with a float value.
 /// </summary>
