@@ -108,6 +108,7 @@ public class HomeUiManager : MonoBehaviour {
 		setEvents();
 		setCharacters();
 		setCoins();
+		checkForQueuedAd();
 		if(PlayerData._instance.showSplash){
 			hideCharacterUi();
 			snapCamToSplash();

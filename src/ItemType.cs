@@ -6,5 +6,6 @@ public enum ItemType
     CHARACTER,
     HAT,
     BOARD,
-    SPECIAL
+    SPECIAL,
+    NONE
 };

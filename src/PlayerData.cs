@@ -486,8 +486,9 @@ public class PlayerData : MonoBehaviour
     /// </summary>
     public byte[] getByteData()
     {
-        // Turns on filling so each Break call below is appended to the shared list instead of
-        // being returned alone.
+        // Starts from an empty fill and turns on filling, so each Break call below is appended to
+        // this save's list instead of being returned alone.
+        SerialFiller.DataFill = new List<SerialFillerData>();
         SerialFiller.IsFilling = true;
 
         SerialFiller.Break(coins, "coins");

@@ -80,8 +80,8 @@ public class SkinnedMeshCombiner : MonoBehaviour
 			// gives 0.6.
 			array3[l].x = Mathf.Lerp(array2[num3].xMin, array2[num3].xMax, uv[l].x);
 			array3[l].y = Mathf.Lerp(array2[num3].yMin, array2[num3].yMax, uv[l].y);
-			// Moves to the next renderer's rect once the running vertex total is reached.
-			if (l >= array[num3] + num4)
+			// Moves to the next renderer's rect after this renderer's last vertex is mapped.
+			if (l + 1 >= array[num3] + num4)
 			{
 				num4 += array[num3];
 				num3++;

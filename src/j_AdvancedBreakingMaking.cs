@@ -28,10 +28,10 @@ public class j_AdvancedBreakingMaking : MonoBehaviour
 	    byte[] bytesFromIndex    = SerialFiller.BreakDataFill ( null    ,   3, 5  );
 	    
 	    // Make examples
-        SerialFiller.MakeDataFill ( bytes ); // Replaces Data Fill by default
-        SerialFiller.MakeDataFill ( bytes,  SerialFiller.MakeType.Append  );
-        SerialFiller.MakeDataFill ( bytes,  SerialFiller.MakeType.Prepend );
-        List<SerialFillerData> returnedMadeDataFill = SerialFiller.MakeDataFill ( bytes,  SerialFiller.MakeType.Ignore  );
+        SerialFiller.MakeDataFill ( bytesFullDataFill ); // Replaces Data Fill by default
+        SerialFiller.MakeDataFill ( bytesFullDataFill,  SerialFiller.MakeType.Append  );
+        SerialFiller.MakeDataFill ( bytesFullDataFill,  SerialFiller.MakeType.Prepend );
+        List<SerialFillerData> returnedMadeDataFill = SerialFiller.MakeDataFill ( bytesFullDataFill,  SerialFiller.MakeType.Ignore  );
         
         Debug.Log ( bytes                  );
         Debug.Log ( bytesFullDataFill      );

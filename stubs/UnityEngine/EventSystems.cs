@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.EventSystems' pointer handlers: the host calls them for a press and a release.
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData { }
+
+	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+
+	public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+}
