@@ -61,7 +61,6 @@ public class GameOverManager : MonoBehaviour
 		PlayerData._instance.addNewScore (PlayerData._instance.currentCharacterId, distance);
 		newBest = PlayerData._instance.checkForNewBestScore (distance);
 		SocialManager._instance.submitScore (distance);
-		SocialManager._instance.checkInGameAwards ();
 		// processLevelUp may call showColorUnlocked and showNewStuff, so _instance is set first.
 		if (PlayerData._instance.checkCurrentCharacterForLevelUp ()) {
 			PlayerData._instance.processCurrentCharacterLevelUp ();

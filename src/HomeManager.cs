@@ -73,8 +73,6 @@ public class HomeManager : MonoBehaviour
 
 	public void playCameraSound ()
 	{
-		if (PlayerData._instance.soundOn) {
-			SoundManager._instance.playAudioClip (cameraSnd);
-		}
+		SoundManager._instance.playAudioClip (cameraSnd);
 	}
 }

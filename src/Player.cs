@@ -24,6 +24,9 @@ public class Player : MonoBehaviour {
 	public float runSpeed = 60f;
 	// The dog's turning speed (about 0.3 to 0.9) times this gives units per second sideways.
 	public float steerFactor = 60f;
+	// The dog's charge (about 0.4 to 0.9; getChargeSpeedStr rates higher as faster) over this
+	// many seconds fills the special: 0.5 fills it in 10 s.
+	public float chargeFactor = 5f;
 	public float jumpTime = 1f;
 	public float obstacleDelay = 3f;
 	public float flashInterval = 0.1f;
@@ -110,12 +113,12 @@ public class Player : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fills over the dog's charge time in seconds. Once full the fill is left alone, so the
+	/// Fills at the dog's charge rate. Once full the fill is left alone, so the
 	/// special button's drain tween runs undisturbed.
 	/// </summary>
 	void updateCharge () {
 		if (charge < 1f) {
-			charge += Time.deltaTime / PlayerData._instance.getCurrentChargeTime ();
+			charge += Time.deltaTime * PlayerData._instance.getCurrentChargeTime () / chargeFactor;
 			if (charge > 1f) {
 				charge = 1f;
 			}
@@ -177,10 +180,10 @@ public class Player : MonoBehaviour {
 		if (pickUp != null && other.enabled) {
 			// Disabled so a bone counts once; PickUp.refresh sets it again.
 			other.enabled = false;
-			pickUp.collected ();
 			// A bone is worth one, times the run's multiplier.
 			PlayerData._instance.addCoins (PlayerData._instance.coinMultiplier);
 			SoundManager._instance.playSound ("pickUp");
+			pickUp.collected ();
 		}
 		Obstacle obstacle = other.GetComponent<Obstacle> ();
 		if (obstacle != null && !invincible && !(jumping && obstacle.jumpable)) {
