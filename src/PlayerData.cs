@@ -783,7 +783,8 @@ public class PlayerData : MonoBehaviour
 
     public float getCharacterChargeTime(int idToUse) 
     {
-        return availableDogs[idToUse].chargeTimes[availableDogs[idToUse].level];
+        // A locked dog (level -1) shows its first level's stats on the home screen.
+        return availableDogs[idToUse].chargeTimes[Mathf.Max(0, availableDogs[idToUse].level)];
     }
 
     public string getCurrentZoneName() 
@@ -954,7 +955,7 @@ public class PlayerData : MonoBehaviour
 
     public float getCharacterTurningSpeed(int charId)
     {
-        int currentLevel = availableDogs[charId].level;
+        int currentLevel = Mathf.Max(0, availableDogs[charId].level);
         return availableDogs[charId].turningSpeeds[currentLevel];
     }
 

@@ -129,6 +129,8 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(RectTransform)) return transform is RectTransform ? transform : RectTransform.replace(this);
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -400,6 +402,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
-		public RequireComponent(Type type) { }
+		internal Type type;
+		public RequireComponent(Type type) { this.type = type; }
 	}
 }

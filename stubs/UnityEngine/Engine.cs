@@ -76,6 +76,14 @@ namespace UnityEngine
 			building++;
 			try { build(); }
 			finally { endBuilding(); }
+			// A copy that destroys itself in Awake is gone before any Start.
+			flushDestroyed();
+		}
+
+		static void flushDestroyed()
+		{
+			foreach (Object o in destroyQueue.ToArray()) kill(o);
+			destroyQueue.Clear();
 		}
 
 		internal static void endBuilding()
@@ -123,8 +131,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 				if (Time.frameCount >= co.resumeFrame && Time.time >= co.resumeAt - 0.0001f) step(co);
 			checkContacts();
-			foreach (Object o in destroyQueue.ToArray()) kill(o);
-			destroyQueue.Clear();
+			flushDestroyed();
 			if (pendingScene != null)
 			{
 				string name = pendingScene;
