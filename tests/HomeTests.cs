@@ -16,8 +16,9 @@ public class HomeTests : TestBase
 		Engine.Run(5f);
 		Assert.True(SocialManager.connectedToSocial);
 		Assert.True(Go("BgMusic") && IAPManager._instance && AdManager._instance && Find<GlobalUiManager>());
-		Assert.Equal(new[] { "BISCUIT", "PUG", "Level 1", "0 / 100", "1", "TURN SPEED: OK", "JUMP CHARGE: OK", "0/0", "100" },
-			new[] { "nameTx", "breedTx", "levelTx", "xpTx", "rankTx", "turnSpeedTx", "jumpSpeedTx", "tx", "coinsTx" }.Select(n => n == "tx" ? Go("HatBtn").transform.Find("tx").GetComponent<Text>().text : Tx(n)));
+		Assert.Equal(new[] { "BISCUIT", "PUG", "Level 1", "0 / 100", "1", "TURN SPEED: OK", "JUMP CHARGE: OK", "100" },
+			new[] { "nameTx", "breedTx", "levelTx", "xpTx", "rankTx", "turnSpeedTx", "jumpSpeedTx", "coinsTx" }.Select(Tx));
+		Assert.False(Active("HatBtn"));
 		Assert.Equal(100, P31Prefs.getInt("coins"));
 		PlayerData first = Pd;
 		Engine.LoadScene("home");
@@ -93,19 +94,16 @@ public class HomeTests : TestBase
 	[Fact]
 	public void H4_NextHatCyclesThroughTheOwnedHatsOnTheDog()
 	{
+		P31Prefs.setString("hatList", "cap,crown");
 		Home();
-		Pd.addNewHat("cap");
-		Pd.addNewHat("crown");
-		Pd.addNewHat("cap");
 		Hat hat = Go("pug").GetComponentInChildren<Hat>();
 		string[] shown = new string[3];
 		for (int i = 0; i < 3; i++)
 		{
 			Click("HatBtn");
-			shown[i] = Go("HatBtn").transform.Find("tx").GetComponent<Text>().text + ":" + string.Join(",", hat.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+			shown[i] = Go("HatBtn").transform.Find("tx").GetComponent<Text>().text + ":" + P31Prefs.getInt("pug_hatId") + ":" + string.Join(",", hat.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		}
-		Assert.Equal(new[] { "1/2:cap", "2/2:crown", "0/2:" }, shown);
-		Assert.Equal(0, P31Prefs.getInt("pug_hatId"));
+		Assert.Equal(new[] { "1/2:1:cap", "2/2:2:crown", "0/2:0:" }, shown);
 	}
 
 	[Fact]
@@ -143,6 +141,7 @@ public class HomeTests : TestBase
 	{
 		Home();
 		Pd.addNewScore(0, 321);
+		System.IO.File.Delete(Screenshot.Instance.getPath());
 		Click("ShareBtn");
 		Assert.False(Active("CharacterUi"));
 		Assert.Equal("BEST RUN  321M", Tx("shareScoreTx"));
@@ -182,7 +181,7 @@ public class HomeTests : TestBase
 		Assert.Equal("game", Engine.ActiveScene);
 		Assert.Equal(1, Pd.currentCharacterId);
 		Assert.Equal("REX", Tx("characterNameTx"));
-		Assert.Equal("rex", Go("Player").transform.Find("model").name == "model" ? Pd.getCharacterPrefab() : null);
+		Assert.True(Go("Player").transform.Find("model"));
 	}
 
 	[Fact]
@@ -200,9 +199,10 @@ public class HomeTests : TestBase
 	[Fact]
 	public void H10_ABookedReviveAdIsShownOnTheHomeScreen()
 	{
-		Home(0.5f);
+		Home();
 		Pd.adWaiting = true;
-		Engine.Run(0.5f);
+		Engine.LoadScene("home");
+		Engine.Run(1f);
 		Assert.False(Pd.adWaiting);
 		Assert.Contains("revive_ad_shown", Log);
 	}

@@ -99,10 +99,17 @@ public abstract class TestBase : IDisposable
 		Assert.Equal("game", Engine.ActiveScene);
 	}
 
-	protected static void Start(bool invincible = false)
+	/// Starts the run (past a multiplier offer) off the path's own bones and obstacles, so only a test's count.
+	protected static void Start(bool invincible = false, float x = 100f)
 	{
+		if (Active("CombiBonus"))
+		{
+			Click("CancelBonusBtn");
+			Engine.Run(0.8f);
+		}
 		Click("StartBtn");
 		Player._instance.setInvincible(invincible);
+		Player._instance.transform.position = new Vector3(x, 0f, Player._instance.transform.position.z);
 	}
 
 	/// A box in the dog's path this far ahead of it.
@@ -126,6 +133,31 @@ public abstract class TestBase : IDisposable
 	{
 		Ahead(6f, typeof(Obstacle));
 		Assert.True(RunUntil(() => !Player._instance.running, 1f), "no crash");
+	}
+
+	/// A crash on a run that earns the full revive offer (tutorial done, not the first run).
+	protected static void CrashWithOffer(int coins = 100)
+	{
+		Home();
+		Pd.setTutorialComplete();
+		Pd.firstRun = false;
+		Pd.coins = coins;
+		Click("RunBtn");
+		Engine.Run(0.1f);
+		Start();
+		Engine.Run(0.3f);
+		Crash();
+	}
+
+	protected static void ToGameOver()
+	{
+		Start();
+		Engine.Run(0.3f);
+		Crash();
+		Click("SkipBtn");
+		Engine.Run(0.6f);
+		Assert.True(Active("GameOverOverlay"));
+		Engine.Frame();
 	}
 
 	protected static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }

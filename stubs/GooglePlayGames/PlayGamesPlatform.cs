@@ -30,7 +30,6 @@ namespace GooglePlayGames
 	{
 		class LocalUser : ILocalUser
 		{
-			public string id { get { return "local"; } }
 			public string userName { get { return "Local Player"; } }
 			public bool authenticated { get; set; }
 			public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log("Play Games: signed in as " + userName); callback?.Invoke(true); }

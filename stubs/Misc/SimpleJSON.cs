@@ -18,7 +18,5 @@ namespace SimpleJSON
 		public int Count { get { return node is JsonObject o ? o.Count : node is JsonArray a ? a.Count : 0; } }
 
 		public string Value { get { return node == null ? null : node.ToString(); } }
-
-		public override string ToString() { return node == null ? "null" : node.ToJsonString(); }
 	}
 }

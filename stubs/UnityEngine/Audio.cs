@@ -6,7 +6,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; Debug.Log("AudioSource plays " + clipName(clip)); }
@@ -16,7 +15,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
 		{
 			if (clip == null) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
-			Debug.Log("AudioSource plays " + clip.name + " at volume " + (volume * volumeScale).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			Debug.Log("AudioSource plays " + clip.name + " at volume " + volumeScale.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		static string clipName(AudioClip c) { return c != null ? c.name : "no clip"; }

@@ -33,8 +33,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.queueDestroy(obj); }
 
-		public static void Destroy(Object obj, float t) { Engine.queueDestroy(obj); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -157,13 +155,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>();
@@ -190,8 +181,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			bool received = false;
@@ -199,8 +188,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
 		public static GameObject Find(string name)
 		{
@@ -214,14 +201,12 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
+		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, null, options); }
 	}
 
@@ -261,7 +246,6 @@ namespace UnityEngine
 		/// Unity stops by name only the coroutines started by name; none are started that way here.
 		public void StopCoroutine(string methodName) { }
 
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -307,7 +291,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 lossyScale
 		{
@@ -320,8 +303,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Matrix4x4 localToWorldMatrix
 		{
@@ -357,8 +338,6 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector2 sizeDelta;
-
 		public Vector2 anchoredPosition
 		{
 			get { return new Vector2(localPosition.x, localPosition.y); }
@@ -383,12 +362,10 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 

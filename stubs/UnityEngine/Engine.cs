@@ -233,7 +233,7 @@ namespace UnityEngine
 			return found;
 		}
 
-		/// Boxes that start to overlap send OnTriggerEnter(Collider) to both objects.
+		/// Boxes (centred on their object) that start to overlap send OnTriggerEnter(Collider) to both objects.
 		static void checkContacts()
 		{
 			List<BoxCollider> boxes = new List<BoxCollider>();
@@ -244,10 +244,9 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++)
 			{
 				Vector3 s = boxes[i].transform.lossyScale, p = boxes[i].transform.position;
-				Vector3 centre = p + new Vector3(boxes[i].center.x * s.x, boxes[i].center.y * s.y, boxes[i].center.z * s.z);
 				Vector3 half = new Vector3(Math.Abs(boxes[i].size.x * s.x), Math.Abs(boxes[i].size.y * s.y), Math.Abs(boxes[i].size.z * s.z)) * 0.5f;
-				min[i] = centre - half;
-				max[i] = centre + half;
+				min[i] = p - half;
+				max[i] = p + half;
 			}
 			HashSet<long> now = new HashSet<long>();
 			List<BoxCollider[]> entered = new List<BoxCollider[]>();
@@ -295,7 +294,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;

@@ -8,7 +8,7 @@ namespace UnityEngine
 		Material shared, own;
 		public bool enabled = true;
 		public int sortingLayerID, sortingOrder;
-		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
+		public Material sharedMaterial { set { shared = value; own = null; } }
 		// The first read gives this renderer its own copy of the shared material, as in Unity.
 		public Material material
 		{
@@ -76,7 +76,6 @@ namespace UnityEngine
 	public struct BoneWeight
 	{
 		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-		public float weight0, weight1, weight2, weight3;
 	}
 
 	public struct CombineInstance
@@ -127,7 +126,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic;
 
 		// The first active, enabled camera tagged MainCamera, else the first active camera.
 		public static Camera main

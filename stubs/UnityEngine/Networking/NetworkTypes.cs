@@ -13,20 +13,17 @@ namespace UnityEngine.Networking
 	{
 		public readonly System.UInt128 Value;
 		public NetworkHash128(System.UInt128 value) { Value = value; }
-		public override string ToString() { return Value.ToString("x32"); }
 	}
 
 	public struct NetworkInstanceId
 	{
 		public readonly uint Value;
 		public NetworkInstanceId(uint value) { Value = value; }
-		public override string ToString() { return Value.ToString(); }
 	}
 
 	public struct NetworkSceneId
 	{
 		public readonly uint Value;
 		public NetworkSceneId(uint value) { Value = value; }
-		public override string ToString() { return Value.ToString(); }
 	}
 }

@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine.Purchasing
 {
@@ -43,7 +46,6 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; internal set; }
 		public string storeSpecificId { get; internal set; }
-		public ProductType type { get; internal set; }
 	}
 
 	public class ProductMetadata
@@ -74,8 +76,8 @@ namespace UnityEngine.Purchasing
 
 	public class StandardPurchasingModule
 	{
-		// Set only by tests: the store then initialises and approves purchases.
-		public static bool approvePurchases;
+		// Only the tests can set it (InternalsVisibleTo): the store then initialises and approves purchases.
+		internal static bool approvePurchases;
 
 		public static StandardPurchasingModule Instance() { return new StandardPurchasingModule(); }
 	}
@@ -88,7 +90,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			if (!products.Any(p => p.id == id)) products.Add(new ProductDefinition { id = id, storeSpecificId = id, type = type });
+			if (!products.Any(p => p.id == id)) products.Add(new ProductDefinition { id = id, storeSpecificId = id });
 			return this;
 		}
 	}

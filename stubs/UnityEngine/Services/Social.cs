@@ -5,7 +5,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		string id { get; }
 		string userName { get; }
 		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
