@@ -276,8 +276,8 @@ public static class Scenes
 
 	/// <summary>
 	/// Four segments, each with blocks of every zone (size 100): an entry block with bones and bridges,
-	/// then a log block (a jumpable obstacle) and a pond block (water) across the middle of the path,
-	/// each with a moving obstacle that starts far to the left.
+	/// then a log block (a jumpable obstacle) and a pond block (water) across the middle of the path;
+	/// each block has a moving obstacle that starts far to the left.
 	/// </summary>
 	static void segments ()
 	{
@@ -306,6 +306,9 @@ public static class Scenes
 		}
 		at (obj ("Bridge0", b.gameObject, typeof(MeshRenderer), typeof(Bridge)), -30f, 0f, 50f);
 		at (obj ("Bridge1", b.gameObject, typeof(MeshRenderer), typeof(Bridge)), 30f, 0f, 50f);
+		// Every block has a mover far to the left, so the blocks shown when the run starts get "start".
+		GameObject mover = at (obj ("MovingObstacle", b.gameObject, typeof(MeshRenderer), typeof(BoxCollider), typeof(MovingObstacle)), -250f, 0f, 90f);
+		mover.AddComponent<Obstacle> ().soundOnCollider = "explode";
 		if (kind == 0) {
 			return;
 		}
@@ -315,8 +318,6 @@ public static class Scenes
 		o.jumpable = kind == 1;
 		o.isWater = kind == 2;
 		o.soundOnCollider = kind == 1 ? "squeak" : "splash";
-		GameObject mover = at (obj ("MovingObstacle", b.gameObject, typeof(MeshRenderer), typeof(BoxCollider), typeof(MovingObstacle)), -250f, 0f, 90f);
-		mover.AddComponent<Obstacle> ().soundOnCollider = "explode";
 	}
 
 	static void gameUi (UiManager u, GameManager manager)

@@ -87,12 +87,8 @@ public class PartsTests : TestBase
 		Assert.DoesNotContain("woof1", Log);
 		Click("CharactersBtn");
 		Engine.Run(0.5f);
-		GameObject prefab = Engine.Prefab("DogBtn", go =>
-		{
-			go.AddComponent<Click>();
-			go.AddComponent<CharacterSelectButton>().characterObject = Scenes.obj("model", go, typeof(MeshRenderer));
-		});
-		foreach (GameObject btn in new[] { Go("PugBtn"), Object.Instantiate(prefab) })
+		Program.Run("add Click CharacterSelectButton");
+		foreach (GameObject btn in new[] { Go("PugBtn"), Go("Click") })
 		{
 			btn.SendMessage("highlight");
 			btn.GetComponent<Click>().OnPointerDown(null);

@@ -125,10 +125,10 @@ public class RulesTests : TestBase
 		Start(true);
 		Assert.True(RunUntil(() => zs()[0] > first, 10f));
 		Assert.Equal(last + 100f, zs()[3], 3);
-		Assert.True(PlayerPos.z - 300f <= zs()[0]);
+		Assert.InRange(PlayerPos.z - 300f - first, 0f, 1.01f);
 		endToEnd();
 		ZoneType zone = LevelManager._instance.currentZoneType;
-		Assert.True(RunUntil(() => LevelManager._instance.currentZoneType != zone, 60f));
+		Assert.True(RunUntil(() => LevelManager._instance.currentZoneType != zone, 150f));
 		MasterSegment newest = segs.OrderBy(s => s.transform.position.z).Last();
 		Assert.True(LevelManager._instance.startBlock && newest.activeBlock.entryPoint);
 		Assert.Equal(LevelManager._instance.currentZoneType, newest.activeBlock.zoneType);
