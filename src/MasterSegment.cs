@@ -44,7 +44,7 @@ public class MasterSegment : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Falls back to any block of the zone, then to any block, when none of the kind is held.
+	/// Falls back to any block of the zone when none of the kind is held.
 	/// </summary>
 	Block chooseBlock (ZoneType zone, bool entry)
 	{
@@ -60,9 +60,6 @@ public class MasterSegment : MonoBehaviour
 					choices.Add (blockStack [i]);
 				}
 			}
-		}
-		if (choices.Count == 0) {
-			choices.AddRange (blockStack);
 		}
 		return choices [Random.Range (0, choices.Count)];
 	}

@@ -42,14 +42,13 @@ namespace UnityEngine
 		/// Prefabs are recipes: instantiating one runs its recipe on a new object.
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject prefab = original as GameObject ?? (original as Component)?.gameObject;
+			GameObject prefab = original as GameObject;
 			if (prefab == null || prefab.recipe == null) throw new NotSupportedException("Only prefabs can be instantiated: " + original);
 			Engine.building++;
 			GameObject go = new GameObject(prefab.name + "(Clone)");
 			try { prefab.recipe(go); }
 			finally { Engine.endBuilding(); }
-			if (original is GameObject) return go as T;
-			return go.GetComponent(original.GetType()) as T;
+			return go as T;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
