@@ -147,6 +147,7 @@ public class LevelManager : MonoBehaviour {
 	void placeNewSegment(MasterSegment segmentToPlace) {
 
 		currentMinZoneLength--;
+		bool entry = startBlock;
 		// After minZoneLength placements, each further placement has a 1 in 10 chance of switching
 		// zone, since Range(0, 10) gives 0 to 9.
 		if (currentMinZoneLength <= 0) {
@@ -154,15 +155,15 @@ public class LevelManager : MonoBehaviour {
 			if (i < 1) {
 				ZoneType previousZoneType = currentZoneType;
 				chooseNewZoneType ();
-				// The random pick can return the same zone, so startBlock is only raised on a real
-				// change and stays set until allowObstacles clears it.
+				// The random pick can return the same zone, so only a real change shows an entry
+				// block, for this one placement.
 				if (currentZoneType != previousZoneType) {
-					startBlock = true;
+					entry = true;
 				}
 			}
 		}
 
-		segmentToPlace.showNewSegment (currentZoneType, startBlock);			
+		segmentToPlace.showNewSegment (currentZoneType, entry);			
 
 		// calculate furthest segment
 		float nextFreeSegment = getNextSegmentPosition ();

@@ -265,7 +265,7 @@ public class GameTests : TestBase
 	}
 
 	[Fact]
-	public void G11_ReplayReloadsTheGameAndHomeLoadsHome()
+	public void G11_ReplayReloadsTheGameAndHomeLoadsHomeWhileARatesToastIsPending()
 	{
 		Game();
 		ToGameOver();
@@ -275,9 +275,11 @@ public class GameTests : TestBase
 		Assert.NotSame(first, Player._instance);
 		Assert.True(Engine.ActiveScene == "game" && Player._instance.distance == 0);
 		ToGameOver();
+		while (!(bool)Get(UiManager._instance, "ratesLocked")) UiManager._instance.showRates("collect_bone", false);
 		Click("HomeBtn");
-		Engine.Run(0.1f);
+		Engine.Run(4.5f);
 		Assert.Equal("home", Engine.ActiveScene);
+		Assert.Contains("WARNING An error inside a tween callback", Log);
 		Assert.True(Active("HomeUiManager"));
 	}
 }

@@ -104,7 +104,7 @@ public class RulesTests : TestBase
 	}
 
 	[Fact]
-	public void SegmentsArePlacedEndToEndRecycledAheadAndChangeZoneThroughAnEntryBlock()
+	public void SegmentsArePlacedEndToEndRecycledAheadAndChangeZoneThroughOneEntryBlockThenObstaclesAgain()
 	{
 		Game();
 		MasterSegment[] segs = Object.FindObjectsOfType<MasterSegment>();
@@ -129,9 +129,12 @@ public class RulesTests : TestBase
 		endToEnd();
 		ZoneType zone = LevelManager._instance.currentZoneType;
 		Assert.True(RunUntil(() => LevelManager._instance.currentZoneType != zone, 150f));
-		MasterSegment newest = segs.OrderBy(s => s.transform.position.z).Last();
-		Assert.True(LevelManager._instance.startBlock && newest.activeBlock.entryPoint);
+		Func<MasterSegment> front = () => segs.OrderBy(s => s.transform.position.z).Last();
+		MasterSegment newest = front();
+		Assert.True(!LevelManager._instance.startBlock && newest.activeBlock.entryPoint);
 		Assert.Equal(LevelManager._instance.currentZoneType, newest.activeBlock.zoneType);
+		Assert.True(RunUntil(() => front() != newest, 10f));
+		Assert.Contains(front().activeBlock.GetComponentsInChildren<Obstacle>(), o => o.name != "MovingObstacle");
 		LevelManager._instance.clearPath();
 		Assert.True(segs.All(s => s.activeBlock.entryPoint));
 	}

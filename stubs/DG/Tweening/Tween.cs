@@ -88,7 +88,8 @@ namespace DG.Tweening
 			{
 				if (!t.active) continue;
 				try { t.step(dt); }
-				catch (Exception e) { t.active = false; Debug.LogError(e.GetType().Name + " in a tween: " + e.Message + "\n" + e.StackTrace); }
+				// As DOTween's safe mode: an error inside a tween or its callback is a warning, and the others go on.
+				catch (Exception e) { t.active = false; Debug.LogWarning("An error inside a tween callback was silently taken care of: " + e.GetType().Name + ": " + e.Message); }
 			}
 			tweens.RemoveAll(t => !t.active);
 		}
