@@ -15,6 +15,8 @@ public static class Program
 	{
 		Scenes.Register ();
 		Engine.LoadScene ("home");
+		// As Unity, the loaded scene's first frame runs before any input.
+		Engine.Frame ();
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			Run (line);

@@ -149,7 +149,7 @@ public static class Scenes
 		data.showSplash = true;
 		add<AdManager> ("AdManager", null).coinsRewardAmount = 50;
 		SocialManager social = add<SocialManager> ("SocialManager", null);
-		social.defaultLeaderboardId = social.defaultLeaderboardIdAndroid = "leaderboard_distance";
+		social.defaultLeaderboardId = social.defaultLeaderboardIdAndroid = "YOUR_LEADERBOARD_ID";
 		obj ("BgMusic", null, typeof(BgMusic), typeof(AudioSource)).GetComponent<AudioSource> ().clip = clip ("music");
 		sounds ();
 		camera ("Main Camera", true);
@@ -159,7 +159,7 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// One close-up marker, dog (with its Hat holding one child per hat prize) and page marker per dog
+	/// One close-up marker, dog (with its Hat holding one hidden child per hat prize) and page marker per dog
 	/// of the sheet, then the close-up UI.
 	/// </summary>
 	static void homeUi (HomeUiManager h)
@@ -177,7 +177,7 @@ public static class Scenes
 			GameObject hat = obj ("Hat", dog.gameObject, typeof(Hat));
 			foreach (GachaRow prize in prizes) {
 				if (prize._type == "hat") {
-					obj (prize._name, hat, typeof(MeshRenderer));
+					obj (prize._name, hat, typeof(MeshRenderer)).SetActive (false);
 				}
 			}
 			h.homeCharacters [i] = dog;

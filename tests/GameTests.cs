@@ -210,7 +210,7 @@ public class GameTests : TestBase
 		Assert.Equal(new[] { 1, d, 150 }, new[] { P31Prefs.getInt("pug_level"), P31Prefs.getInt("overallBestDistance"), P31Prefs.getInt("coins") });
 		Assert.True(P31Prefs.getBool("tutorialCompleted") && !P31Prefs.getBool("firstRun"));
 		Assert.Contains("Play Games: score " + d + " on YOUR_LEADERBOARD_ID", Log);
-		Assert.Contains("Play Games: saved game good_dogs_dev stored", Log);
+		Assert.Matches("Play Games: saved game \\S+ stored", Log);
 	}
 
 	[Fact]

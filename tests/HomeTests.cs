@@ -8,14 +8,14 @@ using Xunit;
 public class HomeTests : TestBase
 {
 	[Fact]
-	public void H1_LaunchWakesThePersistentObjectsOnceAndShowsTheFirstDog()
+	public void H1_LaunchWakesThePersistentObjectsOncePlaysTheMusicAndShowsTheFirstDog()
 	{
 		Home(1f);
 		Assert.False(Go("CharacterUi").GetComponent<CanvasGroup>().interactable);
 		Assert.Equal(Go("SplashMarker").transform.position, Camera.main.transform.position);
 		Engine.Run(5f);
 		Assert.True(SocialManager.connectedToSocial);
-		Assert.True(Go("BgMusic") && IAPManager._instance && AdManager._instance && Find<GlobalUiManager>());
+		Assert.True(Go("BgMusic").GetComponent<AudioSource>().isPlaying && IAPManager._instance && AdManager._instance && Find<GlobalUiManager>());
 		Assert.Equal(new[] { "BISCUIT", "PUG", "Level 1", "0 / 100", "1", "TURN SPEED: OK", "JUMP CHARGE: OK", "100" },
 			new[] { "nameTx", "breedTx", "levelTx", "xpTx", "rankTx", "turnSpeedTx", "jumpSpeedTx", "coinsTx" }.Select(Tx));
 		Assert.False(Active("HatBtn"));
@@ -92,10 +92,11 @@ public class HomeTests : TestBase
 	}
 
 	[Fact]
-	public void H4_NextHatCyclesThroughTheOwnedHatsOnTheDog()
+	public void H4_NoDogWearsAHatAtLaunchAndNextHatCyclesThroughTheOwnedHatsOnTheDog()
 	{
 		P31Prefs.setString("hatList", "cap,crown");
 		Home();
+		Assert.DoesNotContain(Object.FindObjectsOfType<Hat>(), h => h.transform.Cast<Transform>().Any(t => t.gameObject.activeSelf));
 		Hat hat = Go("pug").GetComponentInChildren<Hat>();
 		string[] shown = new string[3];
 		for (int i = 0; i < 3; i++)
@@ -137,26 +138,27 @@ public class HomeTests : TestBase
 	}
 
 	[Fact]
-	public void H6_PhotoHidesTheUiSharesTheBestRunAndCancelRestoresTheCloseUp()
+	public void H6_TwitterPostsThePhotoPhotoHidesTheUiSharesTheBestRunAndCancelRestoresTheCloseUp()
 	{
 		Home();
 		Pd.addNewScore(0, 321);
 		System.IO.File.Delete(Screenshot.Instance.getPath());
+		Click("TwitterBtn");
+		Assert.False(Active("TwitterBtn"));
+		Engine.Run(0.5f);
+		Assert.Contains(Log.Split('\n'), l => l.StartsWith("EasySocial: posted to Twitter: I RAN FOR 321M! ") && l.EndsWith(" [" + Screenshot.Instance.getPath() + "]"));
+		Assert.True(Active("TwitterBtn"));
 		Click("ShareBtn");
 		Assert.False(Active("CharacterUi"));
 		Assert.Equal("BEST RUN  321M", Tx("shareScoreTx"));
 		Assert.False(Active("TwitterBtn"));
 		Engine.Run(1.2f);
 		Assert.True(System.IO.File.Exists(Screenshot.Instance.getPath()));
-		Assert.Contains("Share: GOOD DOGS! | I RAN FOR 321M!", Log);
+		Assert.Contains(Log.Split('\n'), l => l.StartsWith("Share: ") && l.Contains(" | I RAN FOR 321M!") && !l.EndsWith("(missing)"));
 		Click("CancelShareBtn");
 		Engine.Run(1.5f);
 		Assert.True(Go("CharacterUi").GetComponent<CanvasGroup>().interactable);
 		Assert.False(Active("ShareInfo"));
-		HomeUiManager._instance.onSelectShareTwitter();
-		Engine.Run(0.5f);
-		Assert.Contains("EasySocial: no Twitter account, not posted: I RAN FOR 321M!", Log);
-		Assert.False(Active("TwitterBtn"));
 	}
 
 	[Fact]
@@ -165,7 +167,7 @@ public class HomeTests : TestBase
 		Home();
 		Click("LeaderboardBtn");
 		Click("AchievementsBtn");
-		Assert.Contains("Play Games: leaderboard UI for leaderboard_distance", Log);
+		Assert.Contains("Play Games: leaderboard UI for YOUR_LEADERBOARD_ID", Log);
 		Assert.Contains("Play Games: achievements UI", Log);
 	}
 

@@ -51,7 +51,7 @@ public class SavingTests : TestBase
 	}
 
 	[Fact]
-	public void S3_SignInAwardsOneDistanceAchievementPerCheckAndSubmitsTheScore()
+	public void S3_SignInAwardsOneDistanceAchievementPerCheckAndSubmitsTheScoreToTheBoardTheButtonOpens()
 	{
 		Game();
 		Assert.True(Social.localUser.authenticated && SocialManager.connectedToSocial);
@@ -70,5 +70,10 @@ public class SavingTests : TestBase
 		Click("SkipBtn");
 		Engine.Run(0.7f);
 		Assert.Contains("Play Games: score " + Player._instance.distance + " on YOUR_LEADERBOARD_ID", Log);
+		int d = Player._instance.distance;
+		Click("HomeBtn");
+		Engine.Run(1f);
+		Click("LeaderboardBtn");
+		Assert.Contains("Play Games: leaderboard UI for YOUR_LEADERBOARD_ID (best " + d + ")", Log);
 	}
 }

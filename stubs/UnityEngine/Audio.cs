@@ -1,12 +1,15 @@
-// Stand-in for UnityEngine's AudioClip and AudioSource (plays nothing, logs what it plays) and UnityEngine.Audio's AudioMixer.
+// Stand-in for UnityEngine's AudioClip and AudioSource (plays nothing, logs what it plays; a MonoBehaviour here, so that it plays on waking) and UnityEngine.Audio's AudioMixer.
 namespace UnityEngine
 {
 	public class AudioClip : Object { }
 
-	public class AudioSource : Behaviour
+	public class AudioSource : MonoBehaviour
 	{
 		public AudioClip clip;
+		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
+
+		void Awake() { if (playOnAwake && clip != null) Play(); }
 
 		public void Play() { isPlaying = true; Debug.Log("AudioSource plays " + clipName(clip)); }
 
