@@ -4,12 +4,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 public static class Program
 {
-	const string usage = "commands: click NAME | tap | hold left|right SECONDS | swipe left|right | wait SECONDS | show | add TYPE [TYPE...]";
+	const string usage = "commands: click NAME | tap | hold left|right SECONDS | swipe left|right | wait SECONDS | show [NAME] | load NAME | add TYPE [TYPE...]";
 
 	public static void Main ()
 	{
@@ -40,7 +41,8 @@ public static class Program
 			case "hold": touch (side (words [1], 0.25f), side (words [1], 0.25f), Math.Max (2, (int)Math.Round (number (words [2]) * 60f))); break;
 			case "swipe": touch (side (words [1], 0.75f), side (words [1], 0.25f), 6); break;
 			case "wait": Engine.Run (number (words [1])); break;
-			case "show": show (); break;
+			case "show": if (words.Length > 1) show (words [1]); else show (); break;
+			case "load": Engine.LoadScene (words [1]); Engine.Frame (); break;
 			case "add": add (words); break;
 			default: Console.WriteLine (usage); break;
 			}
@@ -67,8 +69,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Invokes the button's onClick as a press would: not when it, or a CanvasGroup above it, is not
-	/// interactable. One frame follows either way.
+	/// Presses the button as the EventSystem would: pointer down and up on its handler, then onClick;
+	/// not when it, or a CanvasGroup above it, is not interactable. One frame follows either way.
 	/// </summary>
 	static void click (string name)
 	{
@@ -80,6 +82,8 @@ public static class Program
 			Console.WriteLine (name + " is not interactable");
 		} else {
 			try {
+				go.GetComponent<IPointerDownHandler> ()?.OnPointerDown (new PointerEventData ());
+				go.GetComponent<IPointerUpHandler> ()?.OnPointerUp (new PointerEventData ());
 				button.onClick.Invoke ();
 			} catch (Exception e) {
 				Engine.ErrorCount++;
@@ -130,10 +134,33 @@ public static class Program
 	}
 
 	/// <summary>
+	/// The active object's position, euler angles and scale, then each of its components' public
+	/// fields of plain values (numbers, bools, strings, enums, vectors, colours), one a line.
+	/// </summary>
+	static void show (string name)
+	{
+		GameObject go = GameObject.Find (name);
+		if (go == null) {
+			Console.WriteLine ("no active object " + name);
+			return;
+		}
+		Console.WriteLine (name + ": position " + go.transform.position + ", euler angles " + go.transform.eulerAngles + ", scale " + go.transform.localScale);
+		foreach (Component c in go.GetComponentsInChildren<Component> ()) {
+			foreach (FieldInfo f in c.gameObject == go && !(c is Transform) ? c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public) : new FieldInfo[0]) {
+				Type t = f.FieldType;
+				if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color)) {
+					Console.WriteLine (c.GetType ().Name + "." + f.Name + ": " + string.Format (CultureInfo.InvariantCulture, "{0}", f.GetValue (c)));
+				}
+			}
+		}
+	}
+
+	/// <summary>
 	/// A new object named after the first type, holding the components in order. Built as a prefab
 	/// is, so the Inspector references left empty are filled before Awake: an object field gets a
-	/// child of that name (a blank model), a component field the object's own component of that type or a child
-	/// holding one, a material a new one. Then one frame, so Start runs.
+	/// child of that name (a blank model), a component field the object's own component of that type
+	/// or a child holding one, a material a new one, an audio clip one named after the field. Then one
+	/// frame, so Start runs.
 	/// </summary>
 	static void add (string[] words)
 	{
@@ -169,6 +196,8 @@ public static class Program
 				f.SetValue (c, Scenes.obj (f.Name, c.gameObject, typeof(MeshRenderer)));
 			} else if (f.FieldType == typeof(Material)) {
 				f.SetValue (c, new Material ((Shader)null));
+			} else if (f.FieldType == typeof(AudioClip)) {
+				f.SetValue (c, new AudioClip { name = f.Name });
 			} else if (typeof(Component).IsAssignableFrom (f.FieldType) && !f.FieldType.IsAbstract) {
 				f.SetValue (c, c.GetComponent (f.FieldType) ?? Scenes.obj (f.Name, c.gameObject, f.FieldType).GetComponent (f.FieldType));
 			}

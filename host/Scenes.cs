@@ -1,9 +1,11 @@
-// The scenes "home" and "game" and their prefabs, as the editor would hold them: every object the
-// scripts find by name or read from Inspector fields, with plain values, and each button bound to
-// the handler the code offers for it. No art: models are blank objects.
+// The scenes "home" and "game" and their prefabs, and the sky package's demo scene "sky", as the
+// editor would hold them: every object the scripts find by name or read from Inspector fields, with
+// plain values, and each button bound to the handler the code offers for it. No art: models are
+// blank objects.
 using System;
 using System.Collections.Generic;
 using Google2u;
+using Tellafen.FarlandSkies.LowPoly;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -16,13 +18,14 @@ public static class Scenes
 	static GameObject settingsMaster, gameOverMaster, characterSelectMaster, itemSelectMaster, gachaMaster, crateItem;
 
 	/// <summary>
-	/// Registers both scenes, the overlay prefabs and a blank placeholder at every Resources path the
+	/// Registers the scenes, the overlay prefabs and a blank placeholder at every Resources path the
 	/// code loads: NPC/pug, each crate prize and each dog's model (named after the dog).
 	/// </summary>
 	public static void Register ()
 	{
 		Engine.RegisterScene ("home", home);
 		Engine.RegisterScene ("game", game);
+		Engine.RegisterScene ("sky", sky);
 		settingsMaster = Engine.Prefab ("SettingsMaster", settingsOverlay);
 		gameOverMaster = Engine.Prefab ("GameOverMaster", gameOverOverlay);
 		characterSelectMaster = Engine.Prefab ("CharacterSelectMaster", go => selectOverlay (go, SelectType.CHARACTER));
@@ -252,6 +255,23 @@ public static class Scenes
 		button ("SiteBtn", go, () => s.openSite ("https://example.com"));
 	}
 
+	// ---------- sky
+
+	/// <summary>
+	/// The sky package's demo scene: the skybox, the SceneManager that runs its day and night, and
+	/// the pause and cloud rotation buttons.
+	/// </summary>
+	static void sky ()
+	{
+		obj ("Skybox", null, typeof(SkyboxController), typeof(SkyboxDayNightCycle));
+		obj ("SceneManager", null, typeof(Tellafen.FarlandSkies.LowPoly.SceneManager));
+		GameObject canvas = ui ("SkyCanvas", null, typeof(Canvas));
+		GameObject pause = ui ("PauseBtn", canvas, typeof(PausetButton));
+		bind (pause, pause.GetComponent<PausetButton> ().OnClick);
+		GameObject clouds = ui ("CloudsRotationBtn", canvas, typeof(CloudsRotationButton));
+		bind (clouds, clouds.GetComponent<CloudsRotationButton> ().ToggleCloudsRotation);
+	}
+
 	// ---------- game
 
 	static void game ()
@@ -416,14 +436,14 @@ public static class Scenes
 
 	/// <summary>
 	/// The manager sits on a child of the overlay's root, since exit destroys its parent; its canvas
-	/// child holds the carousel of one button per dog (or item) of the sheet, 200 apart.
+	/// child holds the carousel, dragged by touch, of one button per dog (or item) of the sheet, 500 apart.
 	/// </summary>
 	static void selectOverlay (GameObject root, SelectType type)
 	{
 		bool characters = type == SelectType.CHARACTER;
 		GameObject holder = obj (characters ? "CharacterSelectManager" : "ItemSelectManager", root);
 		GameObject canvas = ui (characters ? "CharacterSelect" : "ItemSelect", holder, typeof(Canvas));
-		CarouselManager c = ui ("Carousel", canvas).AddComponent<CarouselManager> ();
+		CarouselManager c = ui ("Carousel", canvas, typeof(CarouselDrag)).AddComponent<CarouselManager> ();
 		c.selectType = type;
 		c.panel = (RectTransform)ui ("Panel", c.gameObject).transform;
 		c.center = (RectTransform)ui ("Center", c.gameObject).transform;
@@ -439,7 +459,7 @@ public static class Scenes
 		}
 		c.buttonStack = new Button[names.Count];
 		for (int i = 0; i < names.Count; i++) {
-			ItemSelectButton b = at (ui (title (names [i]) + "Btn", c.panel.gameObject, typeof(Click)), i * 200f, 0f, 0f).AddComponent<ItemSelectButton> ();
+			ItemSelectButton b = at (ui (title (names [i]) + "Btn", c.panel.gameObject, typeof(Click)), i * 500f, 0f, 0f).AddComponent<ItemSelectButton> ();
 			b.itemId = i;
 			b.itemType = characters ? ItemType.CHARACTER : ItemType.SPECIAL;
 			b.itemObject = obj ("model", b.gameObject, typeof(MeshRenderer));
@@ -485,5 +505,26 @@ public static class Scenes
 		g.particles = obj ("Particles", go, typeof(ParticleSystem));
 		g.continueBtn = button ("ContinueBtn", go, g.exit);
 		g.backBtn = button ("BackBtn", go, g.exit);
+	}
+
+	/// <summary>
+	/// The carousel's ScrollRect and EventTrigger: a finger drags the panel across, and the drag's
+	/// begin and end go to startDrag and stopDrag.
+	/// </summary>
+	class CarouselDrag : MonoBehaviour
+	{
+		void Update ()
+		{
+			CarouselManager carousel = GetComponent<CarouselManager> ();
+			foreach (Touch t in Input.touches) {
+				if (t.phase == TouchPhase.Began) {
+					carousel.startDrag ();
+				} else if (t.phase == TouchPhase.Moved) {
+					carousel.panel.anchoredPosition += new Vector2 (t.deltaPosition.x, 0f);
+				} else if (t.phase == TouchPhase.Ended) {
+					carousel.stopDrag ();
+				}
+			}
+		}
 	}
 }

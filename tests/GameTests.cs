@@ -238,7 +238,7 @@ public class GameTests : TestBase
 	}
 
 	[Fact]
-	public void G10_SelectOverlaysSnapTheCarouselHighlightTheNearestAndExitToTheMenu()
+	public void G10_ASwipeDragsTheSelectCarouselWhichSnapsToAndHighlightsTheNearestAndExitReturnsToTheMenu()
 	{
 		Game();
 		Click("CharactersBtn");
@@ -247,9 +247,9 @@ public class GameTests : TestBase
 		Assert.Equal(1.6f, Go("PugBtn").transform.localScale.x);
 		Assert.False(Active("UnlockBtn"));
 		RectTransform panel = (RectTransform)Go("Panel").transform;
-		panel.anchoredPosition = new Vector2(-230f, 0f);
+		Program.Run("swipe left");
 		Engine.Run(1f);
-		Assert.Equal(-200f, panel.anchoredPosition.x, 0);
+		Assert.Equal(-500f, panel.anchoredPosition.x, 0);
 		Assert.Equal(1.6f, Go("RexBtn").transform.localScale.x);
 		Assert.Equal(1f, Go("PugBtn").transform.localScale.x);
 		Assert.True(Active("UnlockBtn"));

@@ -102,27 +102,22 @@ public class PartsTests : TestBase
 	}
 
 	[Fact]
-	public void L4_TheSkyAdvancesTheTimeOfDayPausesAndRotatesTheClouds()
+	public void L4_TheSkySceneAdvancesTheTimeOfDayPausesAndRotatesTheClouds()
 	{
-		GameObject sky = new GameObject("sky");
-		SkyboxDayNightCycle cycle = sky.AddComponent<SkyboxDayNightCycle>();
-		SkyboxController clouds = sky.AddComponent<SkyboxController>();
-		SceneManager time = sky.AddComponent<SceneManager>();
-		time.TimeOfDay = 23.5f;
-		time.TimeMultiplier = 2f;
-		CloudsRotationButton rotation = sky.AddComponent<CloudsRotationButton>();
+		Engine.LoadScene("sky");
+		SkyboxDayNightCycle cycle = Find<SkyboxDayNightCycle>();
+		SkyboxController clouds = Find<SkyboxController>();
+		Find<SceneManager>().TimeOfDay = 23.5f;
+		Engine.Run(1f);
+		Assert.Equal(0.5f, cycle.TimeOfDay, 2);
+		Click("PauseBtn");
 		Engine.Run(0.5f);
 		Assert.Equal(0.5f, cycle.TimeOfDay, 2);
-		sky.AddComponent<PausetButton>().OnClick();
+		Click("CloudsRotationBtn");
+		Assert.Equal(Time.time, clouds.CloudsRotation, 3);
+		Click("CloudsRotationBtn");
 		Engine.Run(0.5f);
-		Assert.Equal(0.5f, cycle.TimeOfDay, 2);
-		rotation.RotationPerSecond = 3f;
-		rotation.ToggleCloudsRotation();
-		Engine.Frame();
-		Assert.Equal(Time.time * 3f, clouds.CloudsRotation, 3);
-		rotation.ToggleCloudsRotation();
-		Engine.Run(0.5f);
-		Assert.NotEqual(Time.time * 3f, clouds.CloudsRotation, 3);
+		Assert.NotEqual(Time.time, clouds.CloudsRotation, 3);
 	}
 
 	[Fact]

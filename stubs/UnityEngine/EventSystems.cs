@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems' pointer handlers: the host calls them for a press and a release.
+// Stand-in for UnityEngine.EventSystems' pointer handlers: the host's click calls them for a press and a release.
 namespace UnityEngine.EventSystems
 {
 	public class PointerEventData { }
