@@ -146,7 +146,10 @@ public static class Program
 		}
 		Console.WriteLine (name + ": position " + go.transform.position + ", euler angles " + go.transform.eulerAngles + ", scale " + go.transform.localScale);
 		foreach (Component c in go.GetComponentsInChildren<Component> ()) {
-			foreach (FieldInfo f in c.gameObject == go && !(c is Transform) ? c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public) : new FieldInfo[0]) {
+			if (c.gameObject != go || c is Transform) {
+				continue;
+			}
+			foreach (FieldInfo f in c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public)) {
 				Type t = f.FieldType;
 				if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color)) {
 					Console.WriteLine (c.GetType ().Name + "." + f.Name + ": " + string.Format (CultureInfo.InvariantCulture, "{0}", f.GetValue (c)));
