@@ -329,6 +329,7 @@ public static class Scenes
 		// Every block has a mover far to the left, so the blocks shown when the run starts get "start".
 		GameObject mover = at (obj ("MovingObstacle", b.gameObject, typeof(MeshRenderer), typeof(BoxCollider), typeof(MovingObstacle)), -250f, 0f, 90f);
 		mover.AddComponent<Obstacle> ().soundOnCollider = "explode";
+		mover.GetComponent<MovingObstacle> ().speed = 20f;
 		if (kind == 0) {
 			return;
 		}

@@ -160,8 +160,7 @@ public class GPG_CloudSaveSystem {
 	
 	
 	/// <summary>
-	/// Any result other than a selected save reopens the picker, so the callback only runs once a
-	/// save is picked.
+	/// The callback gets the picker's result, a picked save or the reason none was picked.
 	/// </summary>
 	void ShowSaveSystemUI(ILocalUser user, Action<SelectUIStatus, ISavedGameMetadata> callback)
 	{		
@@ -178,12 +177,6 @@ public class GPG_CloudSaveSystem {
 			                             showDeleteSaveUI,
 			                             delegate(SelectUIStatus status, ISavedGameMetadata saveGame)
 			                             {
-				if (status != SelectUIStatus.SavedGameSelected)
-				{
-					ShowSaveSystemUI(user, callback);
-					return;
-				}
-				
 				if(callback!=null)
 					callback(status, saveGame);
 				return;

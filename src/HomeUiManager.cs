@@ -152,7 +152,7 @@ public class HomeUiManager : MonoBehaviour {
 		}
 	}
 	void leaveSplash(){
-		moveToCloseUp(currentMarker);
+		moveToCloseUp(0);
 		DOVirtual.DelayedCall(1.5f, showCoreUi);
 	}
 	void showCoreUi(){
@@ -161,8 +161,8 @@ public class HomeUiManager : MonoBehaviour {
 		coinHolder.GetComponent<CanvasGroup>().DOFade(1, .5f);
 	}
 	public void hideCoreUi(){
-		settingsHolder.DOFade(1f, .5f);
-		pageHolder.DOFade(1f, .5f);
+		settingsHolder.DOFade(0f, .5f);
+		pageHolder.DOFade(0f, .5f);
 		coinHolder.GetComponent<CanvasGroup>().DOFade(0, .5f);
 		
 	}

@@ -71,8 +71,6 @@ public class MovingObstacle : MonoBehaviour {
                 }
             }
 
-            reset = false;
-
             if(reset) {
 
                 Vector3 pos = transform.position;

@@ -100,12 +100,14 @@ public class PlayerData : MonoBehaviour
         List<SerialFillerData> tutorialCompletedData = SerialFiller.SearchDataFill("tutorialCompleted", newData);
         List<SerialFillerData> overallDistanceData = SerialFiller.SearchDataFill("overallBestDistance", newData);
         List<SerialFillerData> coinMultiplierData = SerialFiller.SearchDataFill("coinMultiplier", newData);
-        // Sound, music, tutorial, best distance and the flags packed by getByteData are not read
-        // back here and keep their local values.
+        // Sound, music and the flags packed by getByteData are not read back here and keep their
+        // local values.
         List<SerialFillerData> hatData = SerialFiller.SearchDataFill("hatList", newData);
 
         coins = (int)coinData[0].Value;
         startWarp = (int)startWarpData[0].Value;
+        tutorialCompleted = (bool)tutorialCompletedData[0].Value;
+        overallBestDistance = (int)overallDistanceData[0].Value;
         coinMultiplier = (int)coinMultiplierData[0].Value;
 
         string hatListAsString = (string)hatData[0].Value;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -147,6 +148,30 @@ public static class SerialFiller
     #endregion
 
     #region Private Make methods
+    // Resolves only the types that a fill can hold, so received bytes cannot make any other type
+    private sealed class FillBinder : SerializationBinder
+    {
+        public override Type BindToType ( string assemblyName, string typeName )
+        {
+            Type type = Type.GetType ( typeName + ", " + assemblyName );
+
+            if ( type == null || ! IsFillType ( type ) ) { throw new SerializationException ( _makeError + typeName ); }
+
+            return type;
+        }
+    }
+
+    // Values, strings, enums, generic collections and arrays of those, and the game's and Unity's own types
+    private static bool IsFillType ( Type type )
+    {
+        if ( type.IsArray ) { return IsFillType ( type.GetElementType () ); }
+        if ( type.IsGenericType && ! Array.TrueForAll ( type.GetGenericArguments (), IsFillType ) ) { return false; }
+
+        return type.IsPrimitive || type.IsEnum || type == typeof ( string ) || type == typeof ( decimal ) || type == typeof ( DateTime )
+            || ( type.IsGenericType && type.Namespace == "System.Collections.Generic" )
+            || type.Assembly == typeof ( SerialFiller ).Assembly || type.Assembly == typeof ( Vector3 ).Assembly;
+    }
+
     // Determines if an object is a Unity type
     private static bool IsUnityType ( Type objectType )
     {
@@ -161,7 +186,7 @@ public static class SerialFiller
     // C# type
     private static object MakeCSharpType ( Type objectType, byte[] bytes )
     {
-        BinaryFormatter binaryFormatter = new BinaryFormatter ();
+        BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new FillBinder () };
 
         using ( MemoryStream memoryStream = new MemoryStream ( bytes ) )
         {
@@ -352,6 +377,7 @@ public static class SerialFiller
     private static void MakeValue ( SerialFillerData serialFillerData )
     {
         serialFillerData.DataType = Type.GetType   ( serialFillerData.DataTypeName );
+        if ( serialFillerData.DataType == null ) { throw new TypeLoadException ( _makeError + serialFillerData.DataTypeName ); }
         serialFillerData.Value    =      MakeObject ( serialFillerData.DataType, serialFillerData.Data );
     }
     #endregion

@@ -47,12 +47,16 @@ public class SkinnedMeshCombiner : MonoBehaviour
 			{
 				list4.Add(skinnedMeshRenderer2.GetComponent<Renderer>().material.mainTexture as Texture2D);
 			}
+			else
+			{
+				list4.Add(Texture2D.whiteTexture);
+			}
 			CombineInstance combineInstance = default(CombineInstance);
 			combineInstance.mesh = skinnedMeshRenderer2.sharedMesh;
 			// Stores vertex counts per renderer, so the UV loop can tell which packed rect a
 			// vertex uses.
 			array[j] = combineInstance.mesh.vertexCount;
-			combineInstance.transform = skinnedMeshRenderer2.transform.localToWorldMatrix;
+			combineInstance.transform = base.transform.worldToLocalMatrix * skinnedMeshRenderer2.transform.localToWorldMatrix;
 			list3.Add(combineInstance);
 			// Destroy is deferred to the end of the frame, so this renderer's mesh and bones are
 			// still read after this line.
@@ -61,12 +65,12 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		List<Matrix4x4> list5 = new List<Matrix4x4>();
 		for (int k = 0; k < list.Count; k++)
 		{
-			list5.Add(list[k].worldToLocalMatrix * base.transform.worldToLocalMatrix);
+			list5.Add(list[k].worldToLocalMatrix * base.transform.localToWorldMatrix);
 		}
 		SkinnedMeshRenderer skinnedMeshRenderer3 = base.gameObject.AddComponent<SkinnedMeshRenderer>();
 		skinnedMeshRenderer3.sharedMesh = new Mesh();
 		// Merging submeshes leaves one submesh, so the single material below covers all of it.
-		// Each part is moved by its own localToWorld matrix.
+		// Each part is moved by its own localToWorld matrix, then into this object's space.
 		skinnedMeshRenderer3.sharedMesh.CombineMeshes(list3.ToArray(), true, true);
 		Texture2D tex = new Texture2D(128, 128);
 		Rect[] array2 = tex.PackTextures(list4.ToArray(), 0);

@@ -54,7 +54,6 @@ public class SoundManager : MonoBehaviour
 		{
 			clip = this.pickUpSnd;
 		}
-		// Only this method checks the sound setting. playAudioClip always plays.
 		if (PlayerData._instance.soundOn)
 		{
 			this.audio.PlayOneShot(clip, this.sfxVol);
@@ -63,7 +62,10 @@ public class SoundManager : MonoBehaviour
 
 	public void playAudioClip(AudioClip clip)
 	{
-		this.audio.PlayOneShot(clip, this.sfxVol);
+		if (PlayerData._instance.soundOn)
+		{
+			this.audio.PlayOneShot(clip, this.sfxVol);
+		}
 	}
 
 	public static SoundManager _instance;

@@ -344,7 +344,6 @@ public void showGameOverRates()
 
 
 	string theRate = string.Empty;
-	rateCount = 0;
 	if(rateCount ==5 )
 	{
 		int comment = Random.Range(0,2);
@@ -667,7 +666,7 @@ public void hideResurectUi()
 public void startResurectCountdown()
 {
 	countingDown = true;
-	StartCoroutine(doCountdown());
+	StartCoroutine("doCountdown");
 }
 
 /// <summary>

@@ -68,6 +68,9 @@ public class GameTests : TestBase
 		Assert.Equal(PlayerPos.z + 60f, Camera.main.transform.position.z, 3);
 		Assert.Equal(PlayerPos.x, Camera.main.transform.position.x, 3);
 		Assert.Equal(moverX + 40f, mover.transform.position.x, 0);
+		mover.endPos = mover.transform.position.x + 0.1f;
+		Engine.Frame();
+		Assert.Equal(mover.origin, mover.transform.position.x);
 		Assert.True(LevelManager._instance.startBlock);
 		Engine.Run(1.1f);
 		Assert.False(LevelManager._instance.startBlock);

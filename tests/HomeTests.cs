@@ -27,6 +27,11 @@ public class HomeTests : TestBase
 		Assert.Single(Object.FindObjectsOfType<PlayerData>());
 		Assert.Single(Object.FindObjectsOfType<SocialManager>());
 		Assert.Single(Object.FindObjectsOfType<BgMusic>());
+		Pd.showSplash = true;
+		Pd.currentCharacterId = 1;
+		Engine.LoadScene("home");
+		Engine.Run(6f);
+		Assert.Equal(Go("CloseUpMarker1").transform.position, Camera.main.transform.position);
 	}
 
 	[Fact]

@@ -84,7 +84,8 @@ public class PartsTests : TestBase
 		Assert.Contains("AudioSource plays squeak", Log);
 		Pd.soundOn = false;
 		SoundManager._instance.playSound("woof1");
-		Assert.DoesNotContain("woof1", Log);
+		SoundManager._instance.playAudioClip(SoundManager._instance.woof2);
+		Assert.DoesNotContain("plays woof", Log);
 		Click("CharactersBtn");
 		Engine.Run(0.5f);
 		Program.Run("add Click CharacterSelectButton");
@@ -121,24 +122,26 @@ public class PartsTests : TestBase
 	}
 
 	[Fact]
-	public void SkinnedMeshCombinerMapsEachRenderersUvsIntoItsOwnAtlasRect()
+	public void SkinnedMeshCombinerMapsEachRenderersUvsIntoItsOwnAtlasRectAndBindsThePartsWhereTheyStand()
 	{
 		GameObject root = new GameObject("root");
-		for (int r = 0; r < 2; r++)
+		root.transform.position = new Vector3(10f, 0f, 0f);
+		for (int r = 0; r < 3; r++)
 		{
 			SkinnedMeshRenderer part = Scenes.obj("part" + r, root, typeof(SkinnedMeshRenderer)).GetComponent<SkinnedMeshRenderer>();
 			part.sharedMesh = new Mesh { vertices = new Vector3[3], uv = new[] { new Vector2(0f, 0f), new Vector2(0.5f, 0.5f), new Vector2(1f, 1f) },
 				boneWeights = new[] { new BoneWeight { boneIndex0 = 1 }, new BoneWeight(), new BoneWeight() } };
-			part.bones = new[] { Scenes.obj("bone", part.gameObject).transform, Scenes.obj("bone", part.gameObject).transform };
-			part.material = new Material((Shader)null) { mainTexture = new Texture2D(64, 64) };
+			part.bones = new[] { Scenes.obj("bone", root).transform, Scenes.obj("bone", root).transform };
+			part.material = new Material((Shader)null) { mainTexture = r < 2 ? new Texture2D(64, 64) : null };
 		}
 		root.AddComponent<SkinnedMeshCombiner>();
 		Engine.Frame();
 		SkinnedMeshRenderer joined = root.GetComponent<SkinnedMeshRenderer>();
-		Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.5f, 0.75f, 1f }, System.Array.ConvertAll(joined.sharedMesh.uv, v => v.x));
-		Assert.Equal(new[] { 0f, 0.5f, 1f, 0f, 0.5f, 1f }, System.Array.ConvertAll(joined.sharedMesh.uv, v => v.y));
-		Assert.Equal(new[] { 1, 0, 0, 3, 2, 2 }, System.Array.ConvertAll(joined.sharedMesh.boneWeights, w => w.boneIndex0));
-		Assert.Equal(4, joined.bones.Length);
+		Assert.Equal(new[] { 0f, 32f, 64f, 64f, 96f, 128f, 128f, 130f, 132f }, System.Array.ConvertAll(joined.sharedMesh.uv, v => (float)System.Math.Round(v.x * 132f)));
+		Assert.Equal(new[] { 0f, 0.5f, 1f, 0f, 0.5f, 1f, 0f, 0.03125f, 0.0625f }, System.Array.ConvertAll(joined.sharedMesh.uv, v => v.y));
+		Assert.Equal(new[] { 1, 0, 0, 3, 2, 2, 5, 4, 4 }, System.Array.ConvertAll(joined.sharedMesh.boneWeights, w => w.boneIndex0));
+		Assert.Equal(6, joined.bones.Length);
+		Assert.Equal(root.transform.position, (joined.bones[1].localToWorldMatrix * joined.sharedMesh.bindposes[1]).MultiplyPoint3x4(joined.sharedMesh.vertices[0]));
 		Assert.False(Active("part0") || Active("part1"));
 	}
 }

@@ -210,6 +210,8 @@ public class RulesTests : TestBase
 		SerialFiller.MakeDataFill(middle);
 		Assert.Equal(2, SerialFiller.DataFill.Count);
 		Assert.Equal("a", SerialFiller.DataFill[0].Id);
+		allowedErrors = 1;
+		Assert.Throws<System.Runtime.Serialization.SerializationException>(() => SerialFiller.Make(SerialFiller.Break(new System.Version(1, 2))));
 	}
 
 	[Fact]

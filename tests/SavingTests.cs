@@ -33,6 +33,8 @@ public class SavingTests : TestBase
 		Home();
 		Pd.coins = 500;
 		Pd.addNewHat("cap");
+		Pd.tutorialCompleted = true;
+		Pd.overallBestDistance = 900;
 		Pd.onSaveToGoogleCloud();
 		Pd.coins = 700;
 		Pd.availableDogs[1].level = 0;
@@ -40,11 +42,14 @@ public class SavingTests : TestBase
 		Pd.addNewHat("crown");
 		Pd.onSaveToGoogleCloud();
 		Pd.coins = 1;
+		Pd.tutorialCompleted = false;
+		Pd.overallBestDistance = 0;
 		Pd.hatList.Clear();
 		Pd.availableDogs[1].level = -1;
 		Click("SettingsBtn");
 		Click("RestoreCloudBtn");
 		Assert.Equal(700, Pd.coins);
+		Assert.True(Pd.tutorialCompleted && Pd.overallBestDistance == 900);
 		Assert.Equal(new List<string> { "cap", "crown" }, Pd.hatList);
 		Assert.Equal(new[] { 0, 42 }, new[] { Pd.availableDogs[1].level, Pd.availableDogs[1].xp });
 		Assert.Equal(700, P31Prefs.getInt("coins"));

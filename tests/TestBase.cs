@@ -34,6 +34,7 @@ public abstract class TestBase : IDisposable
 		SerialFiller.IsFilling = false;
 		GameOverManager.newStuffToShow = false;
 		Player.splashed = false;
+		UiManager.rateCount = 0;
 		UnityEngine.Random.InitState(1);
 		if (!registered) Scenes.Register();
 		registered = true;

@@ -218,6 +218,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string methodName;
 		internal float resumeAt;
 		internal int resumeFrame;
 	}
@@ -242,8 +243,16 @@ namespace UnityEngine
 			return co;
 		}
 
-		/// Unity stops by name only the coroutines started by name; none are started that way here.
-		public void StopCoroutine(string methodName) { }
+		/// Starts the named IEnumerator method; only coroutines started this way stop by name.
+		public Coroutine StartCoroutine(string methodName)
+		{
+			Coroutine co = new Coroutine { owner = this, methodName = methodName,
+				routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null) };
+			Engine.step(co);
+			return co;
+		}
+
+		public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(co => co.owner == this && co.methodName == methodName); }
 
 	}
 

@@ -55,6 +55,8 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
+		public static readonly Texture2D whiteTexture = new Texture2D(4, 4);
+
 		// Lays the textures in one row, left to right, resizes this one to hold them and gives each one's 0..1 rect.
 		public Rect[] PackTextures(Texture2D[] textures, int padding)
 		{
