@@ -246,9 +246,8 @@ namespace UnityEngine
 		/// Starts the named IEnumerator method; only coroutines started this way stop by name.
 		public Coroutine StartCoroutine(string methodName)
 		{
-			Coroutine co = new Coroutine { owner = this, methodName = methodName,
-				routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null) };
-			Engine.step(co);
+			Coroutine co = StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			co.methodName = methodName;
 			return co;
 		}
 
