@@ -1,4 +1,3 @@
-using System;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine;
@@ -11,27 +10,27 @@ public class SocialManager : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.setInstance();
+		setInstance();
 	}
 
 	private void setInstance()
 	{
 		// The first instance survives scene loads. Later copies destroy their own object, so
 		// sign-in runs once.
-		if (SocialManager._instance == null)
+		if (_instance == null)
 		{
-			SocialManager._instance = this;
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			_instance = this;
+			DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
 	private void Start()
 	{
-		this.setComponents();
+		setComponents();
 	}
 
 	private void findComponents()
@@ -41,9 +40,9 @@ public class SocialManager : MonoBehaviour
 	private void setComponents()
 	{
 		// awardGiven must be created before checkInGameAwards can index it.
-		this.setGameCenterSettings();
-		this.resetInternalAwards();
-		this.connectToSocial(false);
+		setGameCenterSettings();
+		resetInternalAwards();
+		connectToSocial(false);
 	}
 
 	private void setGameCenterSettings()
@@ -53,13 +52,13 @@ public class SocialManager : MonoBehaviour
 	private void resetInternalAwards()
 	{
 		// Ten flags, all false. checkDistanceAwards uses only indices 0 to 4.
-		this.awardGiven = new bool[this.numOfAwards];
+		awardGiven = new bool[numOfAwards];
 	}
 
 	public void connectToSocial(bool showLeaderboardsOnComplete)
 	{
 		Debug.Log("Connecting to Social Platform...");
-		this.setCurrentLeaderboard(this.defaultLeaderboardIdAndroid);
+		setCurrentLeaderboard(defaultLeaderboardIdAndroid);
 		// InitializeInstance must come before Activate. Activate makes Play Games the Social
 		// platform, so Social.localUser goes to it.
 		PlayGamesClientConfiguration configuration = new PlayGamesClientConfiguration.Builder().EnableSavedGames().Build();
@@ -71,16 +70,16 @@ public class SocialManager : MonoBehaviour
 			if (success)
 			{
 				Debug.Log("Authentication successful");
-				SocialManager.connectedToSocial = true;
+				connectedToSocial = true;
 				if (showLeaderboardsOnComplete)
 				{
-					this.showLeaderboards();
+					showLeaderboards();
 				}
 			}
 			else
 			{
 				Debug.Log("Authentication failed");
-				SocialManager.connectedToSocial = false;
+				connectedToSocial = false;
 			}
 		});
 	}
@@ -89,8 +88,8 @@ public class SocialManager : MonoBehaviour
 	{
 		if (success)
 		{
-			this.loadAwards();
-			if (this.showLeaderboardsOnConnect)
+			loadAwards();
+			if (showLeaderboardsOnConnect)
 			{
 			}
 		}
@@ -110,20 +109,7 @@ public class SocialManager : MonoBehaviour
 				string text = "My achievements:\n";
 				foreach (IAchievement achievement in achievements)
 				{
-					string str = text;
-					text = string.Concat(new object[]
-					{
-						str,
-						"\t",
-						achievement.id,
-						" ",
-						achievement.percentCompleted,
-						" ",
-						achievement.completed,
-						" ",
-						achievement.lastReportedDate,
-						"\n"
-					});
+					text += "\t" + achievement.id + " " + achievement.percentCompleted + " " + achievement.completed + " " + achievement.lastReportedDate + "\n";
 				}
 				Debug.Log(text);
 			}
@@ -136,15 +122,14 @@ public class SocialManager : MonoBehaviour
 
 	public void showLeaderboards()
 	{
-		Debug.Log("SHOWING LEADERBOARD ID " + SocialManager.currentLeaderboardId);
-		PlayGamesPlatform.Instance.ShowLeaderboardUI(SocialManager.currentLeaderboardId);
+		Debug.Log("SHOWING LEADERBOARD ID " + currentLeaderboardId);
+		PlayGamesPlatform.Instance.ShowLeaderboardUI(currentLeaderboardId);
 	}
 
 	public void submitScore(int scoreToSubmit)
 	{
-		// The int widens to long without loss. The id is fixed here rather than taken from
-		// currentLeaderboardId.
-		Social.ReportScore((long)scoreToSubmit, "YOUR_LEADERBOARD_ID", delegate(bool success)
+		// The id is fixed here rather than taken from currentLeaderboardId.
+		Social.ReportScore(scoreToSubmit, "YOUR_LEADERBOARD_ID", delegate(bool success)
 		{
 			if (success)
 			{
@@ -159,7 +144,7 @@ public class SocialManager : MonoBehaviour
 
 	public void setCurrentLeaderboard(string leaderboardIdToUse)
 	{
-		SocialManager.currentLeaderboardId = leaderboardIdToUse;
+		currentLeaderboardId = leaderboardIdToUse;
 	}
 
 	private void scoreSubmitCheck(bool result)
@@ -181,7 +166,7 @@ public class SocialManager : MonoBehaviour
 
 	public void checkInGameAwards()
 	{
-		this.checkDistanceAwards();
+		checkDistanceAwards();
 	}
 
 	private void checkDistanceAwards()
@@ -189,30 +174,30 @@ public class SocialManager : MonoBehaviour
 		float distance = Player._instance.distance;
 		// Only one award is given per call. A run already past 3000 gets awards 0, 1 and 2 over
 		// three calls.
-		if (distance > 1000f && !this.awardGiven[0])
+		if (distance > 1000f && !awardGiven[0])
 		{
-			this.awardGiven[0] = true;
-			this.giveAward(0);
+			awardGiven[0] = true;
+			giveAward(0);
 		}
-		else if (distance > 2000f && !this.awardGiven[1])
+		else if (distance > 2000f && !awardGiven[1])
 		{
-			this.awardGiven[1] = true;
-			this.giveAward(1);
+			awardGiven[1] = true;
+			giveAward(1);
 		}
-		else if (distance > 3000f && !this.awardGiven[2])
+		else if (distance > 3000f && !awardGiven[2])
 		{
-			this.awardGiven[2] = true;
-			this.giveAward(2);
+			awardGiven[2] = true;
+			giveAward(2);
 		}
-		else if (distance > 4000f && !this.awardGiven[3])
+		else if (distance > 4000f && !awardGiven[3])
 		{
-			this.awardGiven[3] = true;
-			this.giveAward(3);
+			awardGiven[3] = true;
+			giveAward(3);
 		}
-		else if (distance > 5000f && !this.awardGiven[4])
+		else if (distance > 5000f && !awardGiven[4])
 		{
-			this.awardGiven[4] = true;
-			this.giveAward(4);
+			awardGiven[4] = true;
+			giveAward(4);
 		}
 	}
 
@@ -224,23 +209,23 @@ public class SocialManager : MonoBehaviour
 	{
 		if (awardId == 0)
 		{
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_1", 100.0, new Action<bool>(this.awardCallBack));
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_1", 100.0, awardCallBack);
 		}
 		else if (awardId == 1)
 		{
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_2", 100.0, new Action<bool>(this.awardCallBack));
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_2", 100.0, awardCallBack);
 		}
 		else if (awardId == 2)
 		{
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_3", 100.0, new Action<bool>(this.awardCallBack));
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_3", 100.0, awardCallBack);
 		}
 		else if (awardId == 3)
 		{
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_4", 100.0, new Action<bool>(this.awardCallBack));
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_4", 100.0, awardCallBack);
 		}
 		else if (awardId == 4)
 		{
-			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_5", 100.0, new Action<bool>(this.awardCallBack));
+			Social.ReportProgress("YOUR_ACHIEVEMENT_ID_5", 100.0, awardCallBack);
 		}
 	}
 

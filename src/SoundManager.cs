@@ -5,7 +5,7 @@ public class SoundManager : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.setInstance();
+		setInstance();
 	}
 
 	private void Start()
@@ -19,44 +19,44 @@ public class SoundManager : MonoBehaviour
 	private void setInstance()
 	{
 		// Every Awake overwrites the instance, so the last one loaded wins.
-		SoundManager._instance = this;
+		_instance = this;
 	}
 
 	public void playSound(string soundName)
 	{
 		// Names that are not listed fall back to squeakSnd.
-		AudioClip clip = this.squeakSnd;
+		AudioClip clip = squeakSnd;
 		if (soundName == "squeak")
 		{
-			clip = this.squeakSnd;
+			clip = squeakSnd;
 		}
 		else if (soundName == "explode")
 		{
-			clip = this.explodeSnd;
+			clip = explodeSnd;
 		}
 		else if (soundName == "warning")
 		{
-			clip = this.warningSnd;
+			clip = warningSnd;
 		}
 		else if (soundName == "woof1")
 		{
-			clip = this.woof1;
+			clip = woof1;
 		}
 		else if (soundName == "woof2")
 		{
-			clip = this.woof2;
+			clip = woof2;
 		}
 		else if (soundName == "splash")
 		{
-			clip = this.splashSnd;
+			clip = splashSnd;
 		}
 		else if (soundName == "pickUp")
 		{
-			clip = this.pickUpSnd;
+			clip = pickUpSnd;
 		}
 		if (PlayerData._instance.soundOn)
 		{
-			this.audio.PlayOneShot(clip, this.sfxVol);
+			audio.PlayOneShot(clip, sfxVol);
 		}
 	}
 
@@ -64,7 +64,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if (PlayerData._instance.soundOn)
 		{
-			this.audio.PlayOneShot(clip, this.sfxVol);
+			audio.PlayOneShot(clip, sfxVol);
 		}
 	}
 
