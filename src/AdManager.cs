@@ -27,10 +27,6 @@ public class AdManager : MonoBehaviour
 	public int coinsRewardAmount;
 	public int combiAmountToUse;
 
-	public AdManager ()
-	{
-	}
-
 	void Awake ()
 	{
 		setInstance ();

@@ -4,7 +4,6 @@ using UnityEngine;
 /// Start only logs a message; no platform check is made here.
 /// </summary>
 public class AndroidOnly : MonoBehaviour {
-	public AndroidOnly(){}
 	// Use this for initialization
 	void Start () {
 		checkPlatform();

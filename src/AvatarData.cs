@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class AvatarData : MonoBehaviour {
 	public AudioClip woofSnd;
-	public AvatarData(){}
 	// Use this for initialization
 	void Start () {
 	

@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class BgMusic : MonoBehaviour {
 	private static BgMusic _instance;
-	public BgMusic(){}
 	// Use this for initialization
 	void Awake () {
 		setInstance();

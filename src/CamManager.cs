@@ -13,7 +13,6 @@ public class CamManager : MonoBehaviour {
 	
 	Vector3 oldRot;
 	
-	public CamManager(){}
 	// Use this for initialization
 	void Awake () {
 	

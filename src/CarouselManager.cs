@@ -37,8 +37,6 @@ public class CarouselManager : MonoBehaviour {
 	
 	public GameObject unlockBtn;
 	
-	public CarouselManager(){}
-	
 	void Awake(){
 		findComponents();
 	}

@@ -17,8 +17,6 @@ public class CharacterSelectButton : MonoBehaviour {
 	
 	CharacterSelectManager characterSelectManager;
 	
-	public CharacterSelectButton(){}
-	
 	void Awake(){
 		findComponents();
 	}

@@ -14,8 +14,6 @@ public class CharacterSelectManager : MonoBehaviour {
 	Canvas canvas;
 	
 	
-	public CharacterSelectManager(){}
-		
 	void Awake(){
 		findComponents();
 	}

@@ -7,10 +7,6 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class Click : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 
-    public Click() 
-    {
-    }
-
     public void OnPointerDown(PointerEventData eventData)
     {
         // SendMessage logs an error when no component has a receiver.

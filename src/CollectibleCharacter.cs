@@ -13,7 +13,6 @@ public class CollectibleCharacter : MonoBehaviour {
 	
 	float speed=75.0f;
 	
-	public CollectibleCharacter(){}
 	// Use this for initialization
 	void Start () {
 		setComponents();

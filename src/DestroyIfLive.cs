@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class DestroyIfLive : MonoBehaviour {
 
-	public DestroyIfLive(){}
-		
 	// Use this for initialization
 	void Awake () {
 		Destroy(gameObject);

@@ -4,7 +4,6 @@ using UnityEngine;
 /// Has no behaviour; every Unity message it defines is empty.
 /// </summary>
 public class DeviceSetip : MonoBehaviour {
-	public DeviceSetip(){}
 	// Use this for initialization
 	void Start () {
 	}

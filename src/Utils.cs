@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Utils : MonoBehaviour {
 
-    public Utils() {
-        
-    }
-
 	// Use this for initialization
 	void Start () {
 	
