@@ -68,7 +68,7 @@ public class Block : MonoBehaviour
 		for (int i = 0; i < pickUpStack.Length; i++)
 		{
 			PickUp eachPickUp = pickUpStack[i];
-			bool returnValue =  eachPickUp.refresh();
+			eachPickUp.refresh();
 		}
 	}
 

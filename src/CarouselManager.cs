@@ -140,7 +140,7 @@ public class CarouselManager : MonoBehaviour {
 	void setName(){
 		
 		// Null until the first updateHighlight has picked a button.
-		if((bool)selectedButton){
+		if(selectedButton){
 			ItemSelectButton selectedItemSelectButton = selectedButton.GetComponent<ItemSelectButton>();
 		
 			int id=selectedItemSelectButton.itemId;

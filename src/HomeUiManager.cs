@@ -474,8 +474,6 @@ public class HomeUiManager : MonoBehaviour {
 	IEnumerator shareImageOnTwitter(){
 		Analytics.CustomEvent("share_photo_twitter");
 
-		string screenshotName = "doggie_screenshot.png";
-		
 		yield return new WaitForEndOfFrame();
 
 		Screenshot.Instance.takeNow();
@@ -519,8 +517,6 @@ public class HomeUiManager : MonoBehaviour {
 	IEnumerator takeAndroidPhoto(){
 		Analytics.CustomEvent("share_photo_android");
 
-		string screenshotName = "doggie_screenshot.png";
-		
 		yield return new WaitForEndOfFrame();
 
 

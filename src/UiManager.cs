@@ -754,7 +754,6 @@ void hideResurectReadyCountdown()
 
 public void setSpecialChargeFill(float amount)
 {
-	Color theColour = specialFill.color;
 	specialFill.fillAmount = amount;
 	
 	// The flash fires once per charge. clearSpecialChargeFill re-arms it by setting
@@ -771,8 +770,6 @@ public void clearSpecialChargeFill()
 	// Drains over 0.25 s and calls Player.setSpecial when empty. The flash is re-armed at once,
 	// not on completion.
 	specialFill.DOFillAmount(0f,0.25f).SetEase(Ease.Linear).OnComplete(Player._instance.setSpecial);
-	Color theColour = specialFill.color;
-	specialFill.color = theColour;
 	specialCleared = true;
 }
 
