@@ -279,13 +279,13 @@ public class GachaManager : MonoBehaviour
 
 		// A type matching none of these branches still costs bones but shows no prize name.
 		if (prize.type == "character") {
-			bool fg2 = PlayerData._instance.addNewCharacter (prize.name);
+			bool unlocked = PlayerData._instance.addNewCharacter (prize.name);
 
 			string append;
 
 			// A true result is shown as an unlock and flags new stuff; otherwise it reads as a
 			// level up.
-			if (fg2) {
+			if (unlocked) {
 				append = "  UNLOCKED!";
 				GameOverManager.newStuffToShow = true;
 
