@@ -54,10 +54,7 @@ public class SoundManager : MonoBehaviour
 		{
 			clip = pickUpSnd;
 		}
-		if (PlayerData._instance.soundOn)
-		{
-			audio.PlayOneShot(clip, sfxVol);
-		}
+		playAudioClip(clip);
 	}
 
 	public void playAudioClip(AudioClip clip)
